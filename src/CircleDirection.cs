@@ -1,0 +1,6 @@
+public enum CircleDirection
+{
+    right,
+    up,
+    down
+}

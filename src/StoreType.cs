@@ -1,0 +1,6 @@
+public enum StoreType
+{
+    ChinaStore,
+    GooglePlay,
+    iOS
+}

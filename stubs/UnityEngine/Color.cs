@@ -1,0 +1,18 @@
+// Unity stand-in (the engine is not here): an RGBA colour, each channel 0 to 1.
+namespace UnityEngine;
+
+public struct Color
+{
+    public float r;
+    public float g;
+    public float b;
+    public float a;
+
+    public Color(float r, float g, float b, float a)
+    {
+        this.r = r;
+        this.g = g;
+        this.b = b;
+        this.a = a;
+    }
+}
