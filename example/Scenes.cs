@@ -25,7 +25,7 @@ public static class Scenes
         GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.transform.position = new Vector3(0, 0, -10);
         camera.AddComponent<Camera>().orthographicSize = 300;
-        camera.AddComponent<LineColors>().colors = new List<Color> { new Color(1, 0.4f, 0.4f, 1), new Color(0.4f, 1, 0.4f, 1), new Color(0.4f, 0.4f, 1, 1) };
+        List<Color> colors = camera.AddComponent<LineColors>().colors = new List<Color> { new Color(1, 0.4f, 0.4f, 1), new Color(0.4f, 1, 0.4f, 1), new Color(0.4f, 0.4f, 1, 1) };
         camera.AddComponent<CameraShake>();
         Camera2DFollow follow = camera.AddComponent<Camera2DFollow>();
         GameObject downPlane = new GameObject("DownPlane");
@@ -92,6 +92,7 @@ public static class Scenes
 
         LineRenderer line = new GameObject("Line").AddComponent<LineRenderer>();
         line.startWidth = line.endWidth = 2;
+        line.startColor = line.endColor = colors[0];
         line.SetPosition(1, new Vector3(1000, 0, 0));
         line.gameObject.AddComponent<LineSpawn>();
 

@@ -103,9 +103,14 @@ public class JobTests
     {
         Begin("Main");
         Run("wait 1.1", "tap", "land");
-        float gap = Find<Ball>().currentCircle.speed - Body().velocity.magnitude;
-        Run("wait 0.017");
-        Assert.Equal(gap * 0.75f, Find<Ball>().currentCircle.speed - Body().velocity.magnitude, 0.001);
+        float speed = Find<Ball>().currentCircle.speed;
+        // The landing comes in faster than the dot; the physics may also bring the ball in slower.
+        foreach (float arrival in new[] { Body().velocity.magnitude, speed / 2 })
+        {
+            Body().velocity = Body().velocity.normalized * arrival;
+            Run("wait 0.017");
+            Assert.Equal((speed - arrival) * 0.75f, speed - Body().velocity.magnitude, 0.001);
+        }
     }
 
     [Fact]
