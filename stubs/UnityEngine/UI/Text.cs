@@ -11,7 +11,8 @@ public class Text : Behaviour
         {
             for (Transform parent = transform; parent != null; parent = parent.parent)
             {
-                if (parent.GetComponent<Canvas>() != null) return parent.GetComponent<Canvas>();
+                Canvas canvas = parent.GetComponent<Canvas>();
+                if (canvas != null) return canvas;
             }
             return null;
         }
