@@ -12,11 +12,15 @@ public class AudioPlay : MonoBehaviour
     {
         // 范围 -2 - 4，共7
         int num = size / 2 - 2;
-        // Only the upper end is clamped. For example, size 8 gives 8/2-2 = 2, then 6-2 = 4, so
+        // Both ends are clamped. For example, size 8 gives 8/2-2 = 2, then 6-2 = 4, so
         // hit[4] plays.
         if (num > hit.Length - 1)
         {
             num = hit.Length - 1;
+        }
+        else if (num < 0)
+        {
+            num = 0;
         }
 
         // 高度为6 - 1

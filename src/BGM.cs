@@ -12,8 +12,8 @@ public class BGM : MonoBehaviour
         if (GameObject.FindGameObjectsWithTag("BGM").Length > 1)
         {
             // This runs when a scene with its own BGM object loads while the persistent one
-            // already exists, so the music does not restart.
-            Destroy(GameObject.FindGameObjectsWithTag("BGM")[1]);
+            // already exists; the new one removes itself, so the music does not restart.
+            Destroy(gameObject);
         }
         else
         {

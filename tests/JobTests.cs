@@ -166,12 +166,15 @@ public class JobTests
     }
 
     [Fact]
-    public void HitSoundIndexClampsAtTheTop()
+    public void HitSoundIndexClampsAtBothEnds()
     {
         Begin("Main");
         Run("wait 1.1", "tap");
         Find<Ball>().currentCircle.nextCircle.GetComponent<Circle>().size = 40;
         Assert.Contains("Audio: play hit0", Run("land"));
+        Run("tap");
+        Find<Ball>().currentCircle.nextCircle.GetComponent<Circle>().size = 2;
+        Assert.Contains("Audio: play hit6", Run("land"));
     }
 
     [Fact]
