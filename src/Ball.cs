@@ -62,7 +62,7 @@ public class Ball : MonoBehaviour {
     public bool IsPointerOverUIObject(Vector2 screenPosition)
     {
         PointerEventData eventDataCurrentPosition = new PointerEventData(EventSystem.current);
-        eventDataCurrentPosition.position = new Vector2(screenPosition.x, screenPosition.y);
+        eventDataCurrentPosition.position = screenPosition;
 
         List<RaycastResult> results = new List<RaycastResult>();
         EventSystem.current.RaycastAll(eventDataCurrentPosition, results);
@@ -112,7 +112,7 @@ public class Ball : MonoBehaviour {
             float y = Camera.main.orthographicSize;
             float x = Camera.main.transform.position.x;
 
-            downPlane.localPosition = (Vector2)new Vector2(0, -Camera.main.orthographicSize);
+            downPlane.localPosition = new Vector2(0, -Camera.main.orthographicSize);
             ballCameraTarget.position = new Vector3(transform.position.x, Camera.main.transform.position.y, 0);
 
             // The screen's half-width in world units is orthographicSize times the aspect ratio.
@@ -156,11 +156,11 @@ public class Ball : MonoBehaviour {
         trail.Clear();
         trail.enabled = false;
 
-        GameObject circle = currentCircle.transform.GetComponent<Circle>().nextCircle;
+        GameObject circle = currentCircle.nextCircle;
         // Drop the ball 20 units above the next circle's top edge and 1 unit left, so it falls
         // onto that circle.
-        transform.position = circle.transform.position + new Vector3(-1, 20 + circle.transform.GetComponent<SpriteRenderer>().bounds.size.x / 2, 0);
-        cameraFollow.target = circle.transform.FindChild("CameraTarget").transform;
+        transform.position = circle.transform.position + new Vector3(-1, 20 + circle.GetComponent<SpriteRenderer>().bounds.size.x / 2, 0);
+        cameraFollow.target = circle.transform.FindChild("CameraTarget");
 
         trail.enabled = true;
         GetComponent<SpriteRenderer>().enabled = true;
@@ -197,7 +197,7 @@ public class Ball : MonoBehaviour {
         if (collision.gameObject.tag == "Circle" && !connect && !leaving)
         {
             Circle circle = collision.gameObject.GetComponent<Circle>();
-            cameraFollow.target = collision.gameObject.transform.FindChild("CameraTarget").transform;
+            cameraFollow.target = collision.transform.FindChild("CameraTarget");
             centerPos = collision.transform.position;
 
             int circleLineModifier = 1;
@@ -211,14 +211,14 @@ public class Ball : MonoBehaviour {
                 // each skipped circle done. Each step adds one to the score, so landing two
                 // circles ahead scores 2. The loop assumes the hit circle is reachable by
                 // nextCircle links.
-                Circle tempCircle = currentCircle.nextCircle.gameObject.GetComponent<Circle>();
+                Circle tempCircle = currentCircle.nextCircle.GetComponent<Circle>();
                 while (tempCircle != circle)
                 {
                     tempCircle.done = true;
                     tempCircle.PlayCircleHit();
                     tempCircle.AddLine();
                     tempCircle.SetSprite(circleLine);
-                    tempCircle = tempCircle.nextCircle.gameObject.GetComponent<Circle>();
+                    tempCircle = tempCircle.nextCircle.GetComponent<Circle>();
                     circleLineModifier++;
                 }
                 currentCircle = tempCircle;

@@ -101,7 +101,7 @@ public class CircleSpawn : MonoBehaviour
         if (circle.speed < 120) circle.speed *= 1.5f;
         // Vertical gaps use half the distance plus both half-widths. With distance 200 and widths
         // 40 and 60, up is 100+20+30 = 150, while right is 200+20+30 = 250.
-        Vector2 newCirclePos = lastCircle.transform.position + new Vector3(0, (float)distance / 2 + lastCircle.gameObject.GetComponent<SpriteRenderer>().bounds.size.x / 2
+        Vector2 newCirclePos = lastCircle.transform.position + new Vector3(0, (float)distance / 2 + lastCircle.GetComponent<SpriteRenderer>().bounds.size.x / 2
              + newCircle.GetComponent<SpriteRenderer>().bounds.size.x / 2, 0);
         newCircle.transform.position = newCirclePos;
 
@@ -115,7 +115,7 @@ public class CircleSpawn : MonoBehaviour
         direction = CircleDirection.down;
 
         Circle circle = lastCircle.GetComponent<Circle>();
-        Vector2 newCirclePos = lastCircle.transform.position + new Vector3(0, -((float)distance / 2 + lastCircle.gameObject.GetComponent<SpriteRenderer>().bounds.size.x / 2
+        Vector2 newCirclePos = lastCircle.transform.position + new Vector3(0, -((float)distance / 2 + lastCircle.GetComponent<SpriteRenderer>().bounds.size.x / 2
              + newCircle.GetComponent<SpriteRenderer>().bounds.size.x / 2), 0);
         newCircle.transform.position = newCirclePos;
 
@@ -128,7 +128,7 @@ public class CircleSpawn : MonoBehaviour
         direction = CircleDirection.right;
 
         Circle circle = lastCircle.GetComponent<Circle>();
-        Vector2 newCirclePos = lastCircle.transform.position + new Vector3((float)distance + lastCircle.gameObject.GetComponent<SpriteRenderer>().bounds.size.x / 2
+        Vector2 newCirclePos = lastCircle.transform.position + new Vector3(distance + lastCircle.GetComponent<SpriteRenderer>().bounds.size.x / 2
              + newCircle.GetComponent<SpriteRenderer>().bounds.size.x / 2, 0, 0);
         newCircle.transform.position = newCirclePos;
 

@@ -23,8 +23,6 @@ public class GameObject : Object
         Engine.objects.Add(this);
     }
 
-    public GameObject gameObject => this;
-
     public bool activeSelf => active;
 
     public void SetActive(bool value)
