@@ -109,10 +109,10 @@ public class Ball : MonoBehaviour {
                 RigidBodyWake();
             }
 
-            float y = Camera.main.orthographicSize;
-            float x = Camera.main.transform.position.x;
+            float cameraSize = Camera.main.orthographicSize;
+            float cameraPos = Camera.main.transform.position.x;
 
-            downPlane.localPosition = new Vector2(0, -Camera.main.orthographicSize);
+            downPlane.localPosition = new Vector2(0, -cameraSize);
             ballCameraTarget.position = new Vector3(transform.position.x, Camera.main.transform.position.y, 0);
 
             // The screen's half-width in world units is orthographicSize times the aspect ratio.
@@ -121,11 +121,11 @@ public class Ball : MonoBehaviour {
             {
                 GameOver();
             }
-            else if (transform.position.x > x + y * ratio && canDetectExit)
+            else if (transform.position.x > cameraPos + cameraSize * ratio && canDetectExit)
             {
                 cameraFollow.target = ballCameraTarget;
             }
-            else if (transform.position.x < x - y * ratio && canDetectExit)
+            else if (transform.position.x < cameraPos - cameraSize * ratio && canDetectExit)
             {
                 cameraFollow.target = ballCameraTarget;
             }

@@ -47,13 +47,13 @@ public class LineSpawn : MonoBehaviour {
             _lineRenderer.endColor = lineColors.colors[Random.Range(0, lineColors.colors.Count)];
         }
 
-        Transform cameraPos = Camera.main.transform;
+        Transform cameraTransform = Camera.main.transform;
 
         // 上下限控制
-        if (Mathf.Abs(lineRenderer.GetPosition(0).y - Camera.main.transform.position.y) > 10)
+        if (Mathf.Abs(lineRenderer.GetPosition(0).y - cameraTransform.position.y) > 10)
         {
-            lineRenderer.SetPosition(0, new Vector3(p1.x, cameraPos.position.y, p1.z));
-            lineRenderer.SetPosition(1, new Vector3(p2.x, cameraPos.position.y, p2.z));
+            lineRenderer.SetPosition(0, new Vector3(p1.x, cameraTransform.position.y, p1.z));
+            lineRenderer.SetPosition(1, new Vector3(p2.x, cameraTransform.position.y, p2.z));
         }
         
         // 小球移动过后销毁
